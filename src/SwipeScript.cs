@@ -11,7 +11,7 @@ public class SwipeScript : MonoBehaviour
 
     float touchTimeStart, touchTimeFinish, timeInterval;
 
-    bool throughAllowed = true;
+    bool throwAllowed = true;
 
     private Rigidbody rb;
 
@@ -40,7 +40,7 @@ public class SwipeScript : MonoBehaviour
         if (Input.touchCount == 1)
         {
             Touch t = Input.GetTouch(0);
-            if (t.phase == TouchPhase.Ended && throughAllowed == true)
+            if (t.phase == TouchPhase.Ended && throwAllowed == true)
             {
                 touchTimeFinish = Time.time;
 
@@ -55,7 +55,7 @@ public class SwipeScript : MonoBehaviour
                 rb.isKinematic = false;
                 GetComponent<Rigidbody>().AddForce(-direction / timeInterval * throwForce);
                 // The throw happens once; nothing here turns it back on.
-                throughAllowed = false;
+                throwAllowed = false;
             }
         }
     }
